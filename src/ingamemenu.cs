@@ -173,9 +173,9 @@ public class ingamemenu : MonoBehaviour
 					checkpoints.checkpointtime -= Time.deltaTime;
 			}
 
-			// Truncation makes anything under 1 second count as 0. This includes the value before
-			// the countdown is first set, so the game-over panel shows and the time scale freezes.
-			if ((int)checkpoints.checkpointtime == 0) 
+			// Truncation makes anything under 1 second count as 0. The clock is 0 until the
+			// countdown first sets it, so game over waits until the clock has been running.
+			if (helperclass.timestart && (int)checkpoints.checkpointtime == 0) 
 			{
 				gameoverpanel.GetComponent<TweenAlpha>().PlayForward();
 				percntlabel.transform.parent.gameObject.SetActive(false);
