@@ -285,14 +285,16 @@ public class General : MonoBehaviour {
 		modeselection.GetComponent<TweenAlpha>().PlayForward();
 	}
 	/// <summary>
-	/// Only Start clears the mode flags. carselected tests circuit first, so circuit takes effect
-	/// if more than one flag is set.
+	/// Each mode clears the other mode flags, so a mode chosen after going back replaces the
+	/// earlier one.
 	/// </summary>
 	public void circuit()
 	{
 		modeselection.GetComponent<TweenAlpha>().PlayReverse();
 		trackselection.GetComponent<TweenAlpha>().PlayForward();
 		circuitbool = true;
+		sprintbool = false;
+		checkpointsbool = false;
 
 	}
 	public void sprint()
@@ -300,12 +302,16 @@ public class General : MonoBehaviour {
 		modeselection.GetComponent<TweenAlpha>().PlayReverse();
 		trackselection.GetComponent<TweenAlpha>().PlayForward();
 		sprintbool = true;
+		circuitbool = false;
+		checkpointsbool = false;
 	}
 	public void checkpoints()
 	{
 		modeselection.GetComponent<TweenAlpha>().PlayReverse();
 		trackselection.GetComponent<TweenAlpha>().PlayForward();
 		checkpointsbool = true;
+		circuitbool = false;
+		sprintbool = false;
 	}
 	public void quit()
 	{
@@ -336,25 +342,31 @@ public class General : MonoBehaviour {
 
 	}
 	/// <summary>
-	/// Each set track flag runs its own block in carselected.
+	/// Each track clears the other track flags, so carselected runs only the chosen track's block.
 	/// </summary>
 	public void track1()
 	{
 		trackselection.GetComponent<TweenAlpha>().PlayReverse();
 		carselectionpanel.GetComponent<TweenAlpha>().PlayForward();
 		t1 = true;
+		t2 = false;
+		t3 = false;
 	}
 	public void track2()
 	{
 		trackselection.GetComponent<TweenAlpha>().PlayReverse();
 		carselectionpanel.GetComponent<TweenAlpha>().PlayForward();
 		t2 = true;
+		t1 = false;
+		t3 = false;
 	}
 	public void track3()
 	{
 		trackselection.GetComponent<TweenAlpha>().PlayReverse();
 		carselectionpanel.GetComponent<TweenAlpha>().PlayForward();
 		t3 = true;
+		t1 = false;
+		t2 = false;
 	}
 
 

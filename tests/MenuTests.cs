@@ -111,12 +111,14 @@ public class MenuTests : Fresh
 	[InlineData("sprint", "track2", 2, 1, 2, "Celica GT4", "Tutorial Track")]
 	[InlineData("checkpoints", "track3", 3, 1, 0, "Honda NSX", "Offroadtrack")]
 	[InlineData("checkpoints", "track1", 4, 1, 0, "Nissan R34", "Monza Track")]
+	[InlineData("checkpoints,backmenu,circuit", "track2,backmenu,track1", 1, 2, 2, "RabelPrefab", "Monza Track")]
 	public void CarSelectedSetsTheRaceAndRequestsTheTrack(string mode, string track, int car, int laps, int ai, string name, string level)
 	{
 		General g = Menu("Ann");
 		g.okcar3 = g.okcar4 = true;
 		g.car = car;
-		Run("play", "frames 40", mode, "frames 40", track, "frames 40", "carselected");
+		foreach (string press in ("play," + mode + "," + track).Split(',')) Run(press, "frames 40");
+		Run("carselected");
 		IRDSLevelLoadVariables l = Settings(g);
 		Assert.Equal(laps, l.laps);
 		Assert.Equal(ai, l.numberOfAiCars);
