@@ -73,7 +73,7 @@ public class ingamemenu : MonoBehaviour
 		AdsManager.HideBanner ();
 	}
 
-	private int i = 0;
+	private int camstep = 0;
 
 	void Update()
 	{
@@ -190,7 +190,7 @@ public class ingamemenu : MonoBehaviour
 				
 				panelright.SetActive(false);
 				
-				UnityEngine.Debug.Log( " "+checkpoints.checkpointtime );
+				Debug.Log( " "+checkpoints.checkpointtime );
 				
 				// Freezes the simulation; only restart and mainmenu set the time scale back to 1.
 				Time.timeScale = 0f;
@@ -333,19 +333,19 @@ public class ingamemenu : MonoBehaviour
 	/// </summary>
 	public void camchange()
 	{
-		i++;
-		if (i < 6)
+		camstep++;
+		if (camstep < 6)
 		{
 			cam.GetComponent<IRDSCarCamera>().changeView();
 		}
-		if (i == 6)
+		if (camstep == 6)
 		{
 			cam.GetComponent<IRDSCarCamera>().ActivateRoadCamera();
 		}
-		if (i == 7)
+		if (camstep == 7)
 		{
 			cam.GetComponent<IRDSCarCamera>().DeactivateRoadCamera();
-			i = 0;
+			camstep = 0;
 		}
 	}
 	
