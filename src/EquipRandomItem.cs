@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Example script that says how to equip a random item.
+/// Example script that shows how to equip a random item.
 /// </summary>
 
 [AddComponentMenu("NGUI/Examples/Equip Random Item")]
