@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Jobs I1 to I3 on the host's inventory scene.
+// The inventory scripts, run on the host's inventory scene.
 public class InventoryTests : Fresh
 {
 	static InvEquipment Inventory()

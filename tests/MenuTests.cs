@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-// Jobs M1 to M11 on the host's menu scene.
+// The front menu, run on the host's menu scene.
 public class MenuTests : Fresh
 {
 	static General Menu(string name = "")

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs R1 to R10 on the host's race scene.
+// The race overlay, run on the host's race scene.
 public class RaceTests : Fresh
 {
 	// A race as the menu starts it: mode and track flags set, intro preview on.
